@@ -1,0 +1,7 @@
+namespace Zalvotia.Ics.TestRoomGalsario.Enums;
+
+public enum TestRoomCommissionType
+{
+    Entrusted = 0,
+    SpotCheck = 1
+}
