@@ -2,7 +2,6 @@ using Zalvotia.Ics.TestRoomGalsario.Infos;
 using Zalvotia.Ics.TestRoomGalsario.Records;
 using Microsoft.EntityFrameworkCore;
 using Volo.Abp.Data;
-using Volo.Abp.Data;
 using Volo.Abp.EntityFrameworkCore;
 
 namespace Zalvotia.Ics.TestRoomGalsario.EntityFrameworkCore;
