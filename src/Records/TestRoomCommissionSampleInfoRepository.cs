@@ -35,12 +35,12 @@ public class TestRoomCommissionSampleInfoRepository(IDbContextProvider<ITestRoom
         // database. An empty typeArr matches nothing and yields null.
         var queryable = (await GetQueryableAsync())
             .Join(await RecordRepository.GetQueryableAsync(),
-                C => C.TestRoomCommissionId,
-                R => R.Id,
-                (C, R) => new { C, R }
+                sample => sample.TestRoomCommissionId,
+                commission => commission.Id,
+                (sample, commission) => new { sample, commission }
             )
-            .Where(H => H.C.SampleNumber == testNo && typeArr.Contains(H.R.Type))
-            .Select(H => H.C);
+            .Where(x => x.sample.SampleNumber == testNo && typeArr.Contains(x.commission.Type))
+            .Select(x => x.sample);
 
         // Returns null when nothing matches; callers must handle that.
         return await AsyncExecuter.FirstOrDefaultAsync(queryable);
@@ -55,12 +55,12 @@ public class TestRoomCommissionSampleInfoRepository(IDbContextProvider<ITestRoom
         // is compared as given rather than skipped.
         var queryable = (await GetQueryableAsync())
             .Join(await RecordRepository.GetQueryableAsync(),
-                C => C.TestRoomCommissionId,
-                R => R.Id,
-                (C, R) => new { C, R }
+                sample => sample.TestRoomCommissionId,
+                commission => commission.Id,
+                (sample, commission) => new { sample, commission }
             )
-            .Where(H => H.C.SampleNumber == testNo && H.C.AgeGroup == ageGroup && typeArr.Contains(H.R.Type))
-            .Select(H => H.C);
+            .Where(x => x.sample.SampleNumber == testNo && x.sample.AgeGroup == ageGroup && typeArr.Contains(x.commission.Type))
+            .Select(x => x.sample);
 
         return await AsyncExecuter.FirstOrDefaultAsync(queryable);
     }
